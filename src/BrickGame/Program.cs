@@ -13,7 +13,7 @@ namespace BrickGame
 
         static void Main(string[] args)
         {
-            bool czyKoniec = false;
+            bool czyJeszczeRaz = false;
 
             do
             {
@@ -79,8 +79,8 @@ namespace BrickGame
                 string decyzja = Console.ReadLine();
                 
                 punkty = 0;
-                czyKoniec = (decyzja=="tak"||decyzja=="t");
-            } while (czyKoniec);
+                czyJeszczeRaz = (decyzja=="tak"||decyzja=="t");
+            } while (czyJeszczeRaz);
             Console.ReadKey();
         }
 
