@@ -72,7 +72,7 @@ namespace BrickGame
                 }
 
                 Console.Clear();
-                Console.WriteLine($"GAME OVER");
+                Console.WriteLine("GAME OVER");
                 Console.WriteLine($"Zdobyłeś {punkty} punktów");
                 Thread.Sleep(1000);
                 Console.WriteLine("Czy chcesz zagrać jeszcze raz?");
